@@ -32,8 +32,7 @@ namespace PlaneAxeMod
             string fileLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             try
             {
-                // If the load fails, loadedBundle stays null and GetAxePrefab will keep retrying
-                // with it every frame.
+                // If the load fails, loadedBundle stays null and OnUpdate leaves the axes alone.
                 loadedBundle = AssetBundle.LoadFromFile(Path.Combine(fileLocation, "PlaneAxeMod/modbundle"));
             }
             catch (Exception)
@@ -52,9 +51,9 @@ namespace PlaneAxeMod
             // inside it, because each object is only found in that state.
             if (TacAxeHeld == null && !Il2CppTheForest.Utils.LocalPlayer.IsInInventory)
                TacAxeHeld = player.transform.Find("PlayerAnimator/Root/Hips/Spine/Spine1/Spine2/RightShoulder/RightArm/RightForeArm/RightForeArmTwistNew1/RightForeArmTwistNew2/RightForeArmTwistNew3/RightHand/RightHandWeapon/" +
-                                    "rightHandHeld/NEWITEMS/TacticalAxeHeld/TacticalAxe(Clone)").gameObject;
+                                    "rightHandHeld/NEWITEMS/TacticalAxeHeld/TacticalAxe(Clone)")?.gameObject;
             if (TacAxeInventory == null && Il2CppTheForest.Utils.LocalPlayer.IsInInventory)
-               TacAxeInventory = player.transform.Find("InventorySystem/LayoutGroups/TacticalAxeLayoutGroup/WobbleTransform/TacticalAxeLayoutItem/TacticalAxe(Clone)").gameObject;
+               TacAxeInventory = player.transform.Find("InventorySystem/LayoutGroups/TacticalAxeLayoutGroup/WobbleTransform/TacticalAxeLayoutItem/TacticalAxe(Clone)")?.gameObject;
 
             if(!Il2CppTheForest.Utils.LocalPlayer.IsInInventory && TacAxeHeld != null)
             {
@@ -95,7 +94,7 @@ namespace PlaneAxeMod
 
         public override void OnUpdate()
         {
-            if(LocalPlayer._instance != null)
+            if(LocalPlayer._instance != null && loadedBundle != null)
             {
                 // The prefab field here is only set by AssignAssets, so this stays null until the
                 // loader has loaded the prefab.
