@@ -57,9 +57,8 @@ namespace PlaneAxeMod
 
             if(!Il2CppTheForest.Utils.LocalPlayer.IsInInventory && TacAxeHeld != null)
             {
-                MeshRenderer holder = TacAxeHeld.GetComponent<MeshRenderer>();
                 // The renderer is forced on each frame before the mesh and material are replaced.
-                holder.enabled = true;
+                TacAxeHeld.GetComponent<MeshRenderer>().enabled = true;
 
                 TacAxeHeld.GetComponent<MeshFilter>().mesh = planeaxeMesh;
                 TacAxeHeld.GetComponent<MeshRenderer>().material = planeaxeMaterial;
@@ -70,8 +69,7 @@ namespace PlaneAxeMod
 
             if(Il2CppTheForest.Utils.LocalPlayer.IsInInventory && TacAxeInventory != null)
             {
-                MeshRenderer holder = TacAxeInventory.GetComponent<MeshRenderer>();
-                holder.enabled = true;
+                TacAxeInventory.GetComponent<MeshRenderer>().enabled = true;
 
                 TacAxeInventory.GetComponent<MeshFilter>().mesh = planeaxeMesh;
                 TacAxeInventory.GetComponent<MeshRenderer>().material = planeaxeMaterial;
