@@ -57,11 +57,12 @@ namespace PlaneAxeMod
 
             if(!Il2CppTheForest.Utils.LocalPlayer.IsInInventory && TacAxeHeld != null)
             {
+                MeshRenderer holder = TacAxeHeld.GetComponent<MeshRenderer>();
                 // The renderer is forced on each frame before the mesh and material are replaced.
-                TacAxeHeld.GetComponent<MeshRenderer>().enabled = true;
+                holder.enabled = true;
 
                 TacAxeHeld.GetComponent<MeshFilter>().mesh = planeaxeMesh;
-                TacAxeHeld.GetComponent<MeshRenderer>().material = planeaxeMaterial;
+                holder.material = planeaxeMaterial;
                 // Clearing the other reference makes it get looked up again the next time that
                 // view is shown, in case the object was recreated.
                 TacAxeInventory = null;
@@ -69,10 +70,11 @@ namespace PlaneAxeMod
 
             if(Il2CppTheForest.Utils.LocalPlayer.IsInInventory && TacAxeInventory != null)
             {
-                TacAxeInventory.GetComponent<MeshRenderer>().enabled = true;
+                MeshRenderer holder = TacAxeInventory.GetComponent<MeshRenderer>();
+                holder.enabled = true;
 
                 TacAxeInventory.GetComponent<MeshFilter>().mesh = planeaxeMesh;
-                TacAxeInventory.GetComponent<MeshRenderer>().material = planeaxeMaterial;
+                holder.material = planeaxeMaterial;
                 TacAxeHeld = null;
             }
 
